@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using DRAVEVIO.Robotics.Paint.Resources;
+using Message = DRAVEVIO.Robotics.Paint.Controller.IRC5.EventLog.Message;
 
 #endregion Using Directives
 

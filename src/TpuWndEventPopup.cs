@@ -131,8 +131,8 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
             // While the pop-up is already showing, further messages do not queue another one.
             if (TpuIsActive)
                 return;
-            if (value.Type == Controller.IRC5.EventLog.EventType.Notice ||
-                value.Type == Controller.IRC5.EventLog.EventType.Warning)
+            if (value.Type == DRAVEVIO.Robotics.Paint.Controller.IRC5.EventLog.EventType.Notice ||
+                value.Type == DRAVEVIO.Robotics.Paint.Controller.IRC5.EventLog.EventType.Warning)
                 return;
             // Cleared before queueing so the window cannot be deactivated until Acknowledge is
             // pressed.
