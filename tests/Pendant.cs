@@ -1,0 +1,138 @@
+using DRAVEVIO.Robotics.Paint.Controller.IRC5;
+using DRAVEVIO.Robotics.Paint.TPU;
+using DRAVEVIO.Robotics.Paint.TPU.Controls;
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DRAVEVIO.Robotics.Paint.Tests
+{
+    /// <summary>
+    /// The program as its start builds it, on a UI thread of its own, with the controller fed
+    /// event lines by the test.
+    /// </summary>
+    public sealed class Pendant
+    {
+        private static readonly Control s_ui = StartUiThread();
+        public readonly TpuApplication Shell;
+        public readonly Controller.IRC5.Controller Controller;
+
+        public Pendant()
+        {
+            Shell = Ui(() => Program.Start(TextReader.Null));
+            Ui(() => Shell.Show());
+            Controller = TpuWindowBaseRobot.Controller;
+            Settle();
+        }
+
+        public TpuWindowBase Top => Ui(() => Shell.TopWindow);
+        public string Title => Ui(() => Shell.Controls["lblTitle"].Text);
+        public string Status => Ui(() => Shell.Controls["lblStatus"].Text);
+        public TpuGrid Grid => Ui(() => Shell.TopWindow.Controls.OfType<TpuGrid>().Single());
+        public TpuShortcutBar.TpuShortcut Item(string id) => Ui(() => Shell.TopWindow.Menu.GetItem(id));
+
+        /// <summary>The grid's text, a line a row, cells separated by '|'.</summary>
+        public string[] Rows => Ui(() =>
+        {
+            TpuGrid grid = Shell.TopWindow.Controls.OfType<TpuGrid>().Single();
+            return Enumerable.Range(0, grid.Items.Rows).Select(r => string.Join("|",
+                Enumerable.Range(0, grid.Items.Columns).Select(c => grid.Items[c, r].Text))).ToArray();
+        });
+
+        public void Log(params string[] lines)
+        {
+            foreach (string line in lines)
+                Controller.Accept(line);
+            Settle();
+        }
+
+        /// <summary>Presses a key as the keyboard does: the shell first, then the focused control.</summary>
+        public void Key(Keys key)
+        {
+            Ui(() =>
+            {
+                if (Shell.TpuKeyDown(key))
+                    return;
+                Control focused = Shell;
+                while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                    focused = ((ContainerControl)focused).ActiveControl;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(focused, new object[] { new KeyEventArgs(key) });
+            });
+            Settle();
+        }
+
+        /// <summary>Clicks the top screen's menu item, as its bar does.</summary>
+        public void Command(string id)
+        {
+            Ui(() => { if (Shell.TopWindow.Menu.GetItem(id).Enabled) Shell.TopWindow.OnTpuCommand(Shell.TopWindow.Menu.GetItem(id)); });
+            Settle();
+        }
+
+        /// <summary>Clicks the menu item that asks a question, then answers it with the button.</summary>
+        public void Answer(string id, string button)
+        {
+            TpuWindowBase top = Top;
+            s_ui.BeginInvoke((Action)(() => top.OnTpuCommand(top.Menu.GetItem(id))));
+            Form popup = null;
+            for (int i = 0; i < 100 && popup == null; i++)
+            {
+                Thread.Sleep(50);
+                popup = Ui(() => Application.OpenForms.OfType<TpuPopupMessage>().FirstOrDefault());
+            }
+            Ui(() => ((Button)popup.Controls[button]).PerformClick());
+            Settle();
+        }
+
+        /// <summary>Waits until the UI thread, the job thread and the thread pool have done their work.</summary>
+        public void Settle()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Ui(() => { });
+                JobProbe.Wait();
+                Thread.Sleep(60);
+            }
+        }
+
+        public static void Ui(Action action) => s_ui.Invoke(action);
+        public static T Ui<T>(Func<T> func) => (T)s_ui.Invoke(func);
+
+        private static Control StartUiThread()
+        {
+            Control ui = null;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                ui = new Control();
+                ui.CreateControl();
+                IntPtr handle = ui.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return ui;
+        }
+
+        /// <summary>A job queued behind the others, to wait for them.</summary>
+        private sealed class JobProbe : TpuWindowBase
+        {
+            private static readonly JobProbe s_probe = new JobProbe();
+
+            public static void Wait()
+            {
+                ManualResetEvent done = new ManualResetEvent(false);
+                s_probe.QueueJob(o => done.Set(), null);
+                done.WaitOne();
+            }
+        }
+    }
+}
