@@ -731,6 +731,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                         // Toggled here before the job runs, so LoadMessages reads the new
                         // selection.
                         Menu.GetItem("AllMsgs").Selected = !Menu.GetItem("AllMsgs").Selected;
+                        _messageCache = default(Message[]);
                         _newMessageOccured = false;
                         break;
                     case "Clear":

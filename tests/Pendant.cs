@@ -2,6 +2,8 @@ using DRAVEVIO.Robotics.Paint.Controller.IRC5;
 using DRAVEVIO.Robotics.Paint.TPU;
 using DRAVEVIO.Robotics.Paint.TPU.Controls;
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -22,9 +24,9 @@ namespace DRAVEVIO.Robotics.Paint.Tests
         public readonly TpuApplication Shell;
         public readonly Controller.IRC5.Controller Controller;
 
-        public Pendant()
+        public Pendant(string events = "")
         {
-            Shell = Ui(() => Program.Start(TextReader.Null));
+            Shell = Ui(() => Program.Start(new StringReader(events)));
             Ui(() => Shell.Show());
             Controller = TpuWindowBaseRobot.Controller;
             Settle();
@@ -44,6 +46,22 @@ namespace DRAVEVIO.Robotics.Paint.Tests
                 Enumerable.Range(0, grid.Items.Columns).Select(c => grid.Items[c, r].Text))).ToArray();
         });
 
+        /// <summary>The named control of the top screen.</summary>
+        public Control Part(string name) => Ui(() => Shell.TopWindow.Controls[name]);
+
+        /// <summary>What the control shows, as PNG data.</summary>
+        public string Picture(string name) => Ui(() =>
+        {
+            Control control = Shell.TopWindow.Controls[name];
+            using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+                bitmap.Save(stream, ImageFormat.Png);
+                return Convert.ToBase64String(stream.ToArray());
+            }
+        });
+
         public void Log(params string[] lines)
         {
             foreach (string line in lines)
@@ -58,14 +76,15 @@ namespace DRAVEVIO.Robotics.Paint.Tests
             {
                 if (Shell.TpuKeyDown(key))
                     return;
-                Control focused = Shell;
-                while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
-                    focused = ((ContainerControl)focused).ActiveControl;
+                Control focused = Focused(Shell);
                 typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(focused, new object[] { new KeyEventArgs(key) });
             });
             Settle();
         }
+
+        private static Control Focused(Control control) =>
+            control.Focused ? control : control.Controls.Cast<Control>().Select(Focused).FirstOrDefault(c => c != null);
 
         /// <summary>Clicks the top screen's menu item, as its bar does.</summary>
         public void Command(string id)

@@ -7,14 +7,17 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Controls
         /// </summary>
         public class TpuShortcut
         {
+            private readonly TpuShortcutBar _bar;
             private readonly string _id;
             private readonly string _text;
+            private bool _enabled = true;
+            private bool _selected;
 
-            internal TpuShortcut(string id, string text)
+            internal TpuShortcut(TpuShortcutBar bar, string id, string text)
             {
+                _bar = bar;
                 _id = id;
                 _text = text;
-                Enabled = true;
             }
 
             public string ID
@@ -27,9 +30,20 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Controls
                 get { return _text; }
             }
 
-            public bool Enabled { get; set; }
+            /// <summary>
+            /// The bar shows a change of Enabled or Selected at once.
+            /// </summary>
+            public bool Enabled
+            {
+                get { return _enabled; }
+                set { _enabled = value; _bar.Invalidate(); }
+            }
 
-            public bool Selected { get; set; }
+            public bool Selected
+            {
+                get { return _selected; }
+                set { _selected = value; _bar.Invalidate(); }
+            }
         }
     }
 }

@@ -27,8 +27,10 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Controls
         {
             _window = window;
             foreach (string id in ids)
-                _items.Add(new TpuShortcut(id, window.GetString(id)));
+                _items.Add(new TpuShortcut(this, id, window.GetString(id)));
             Dock = DockStyle.Fill;
+            // A click must leave the focus on the screen, where the keys work.
+            SetStyle(ControlStyles.Selectable, false);
             BackColor = SystemColors.Control;
         }
         #endregion Construction

@@ -139,8 +139,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU
         /// </summary>
         private void FocusTop()
         {
-            if (TopWindow != null && !TopWindow.ContainsFocus)
-                TopWindow.SelectNextControl(null, true, true, true, true);
+            Control first = TopWindow == null ? null : TopWindow.GetNextControl(null, true);
+            if (first != null)
+                first.Focus();
         }
 
         protected override void OnShown(EventArgs e)
