@@ -215,7 +215,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU
             m_iTpuApplication = application;
             _active = true;
             TpuActivate();
-            _jobs.Add(delegate
+            QueueJob(delegate
             {
                 object data = TpuInitializeData();
                 BeginInvoke(new Handler(delegate
@@ -225,7 +225,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU
                     TpuInitializeDataFinished(data);
                     TpuHideMessage();
                 }));
-            });
+            }, null);
         }
 
         /// <summary>
