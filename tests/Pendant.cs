@@ -39,12 +39,15 @@ namespace DRAVEVIO.Robotics.Paint.Tests
         public TpuShortcutBar.TpuShortcut Item(string id) => Ui(() => Shell.TopWindow.Menu.GetItem(id));
 
         /// <summary>The grid's text, a line a row, cells separated by '|'.</summary>
-        public string[] Rows => Ui(() =>
+        public string[] Rows
         {
-            TpuGrid grid = Shell.TopWindow.Controls.OfType<TpuGrid>().Single();
-            return Enumerable.Range(0, grid.Items.Rows).Select(r => string.Join("|",
-                Enumerable.Range(0, grid.Items.Columns).Select(c => grid.Items[c, r].Text))).ToArray();
-        });
+            get
+            {
+                TpuGrid grid = Grid;
+                return Ui(() => Enumerable.Range(0, grid.Items.Rows).Select(r => string.Join("|",
+                    Enumerable.Range(0, grid.Items.Columns).Select(c => grid.Items[c, r].Text))).ToArray());
+            }
+        }
 
         /// <summary>The named control of the top screen.</summary>
         public Control Part(string name) => Ui(() => Shell.TopWindow.Controls[name]);
@@ -89,7 +92,8 @@ namespace DRAVEVIO.Robotics.Paint.Tests
         /// <summary>Clicks the top screen's menu item, as its bar does.</summary>
         public void Command(string id)
         {
-            Ui(() => { if (Shell.TopWindow.Menu.GetItem(id).Enabled) Shell.TopWindow.OnTpuCommand(Shell.TopWindow.Menu.GetItem(id)); });
+            TpuShortcutBar.TpuShortcut item = Item(id);
+            Ui(() => { if (item.Enabled) Shell.TopWindow.OnTpuCommand(item); });
             Settle();
         }
 
@@ -97,7 +101,8 @@ namespace DRAVEVIO.Robotics.Paint.Tests
         public void Answer(string id, string button)
         {
             TpuWindowBase top = Top;
-            s_ui.BeginInvoke((Action)(() => top.OnTpuCommand(top.Menu.GetItem(id))));
+            TpuShortcutBar.TpuShortcut item = Item(id);
+            s_ui.BeginInvoke((Action)(() => top.OnTpuCommand(item)));
             Form popup = null;
             for (int i = 0; i < 100 && popup == null; i++)
             {
