@@ -308,10 +308,13 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                 this.gridMessages.ImageList.ImageSize = new System.Drawing.Size(16, 16);
 
                 // The order of these images must match the ImageIndex values set in AddMessages:
-                // information 0, warning 1, error 2.
-                this.gridMessages.ImageList.Images.Add(new System.Drawing.Bitmap(ResourceFolder + "Information16.gif"));
-                this.gridMessages.ImageList.Images.Add(new System.Drawing.Bitmap(ResourceFolder + "Warning16.gif"));
-                this.gridMessages.ImageList.Images.Add(new System.Drawing.Bitmap(ResourceFolder + "Error16.gif"));
+                // information 0, warning 1, error 2. They are loaded once; the grid keeps them.
+                if (this.gridMessages.ImageList.Images.Count == 0)
+                {
+                    this.gridMessages.ImageList.Images.Add(new System.Drawing.Bitmap(ResourceFolder + "Information16.gif"));
+                    this.gridMessages.ImageList.Images.Add(new System.Drawing.Bitmap(ResourceFolder + "Warning16.gif"));
+                    this.gridMessages.ImageList.Images.Add(new System.Drawing.Bitmap(ResourceFolder + "Error16.gif"));
+                }
             }
             catch (Exception exception)
             {
@@ -352,8 +355,8 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
             {
                 LoadMessages(null);
                 // This runs as a queued job off the UI thread, so filling the grid is handed to
-                // the UI thread.
-                BeginInvoke(new Handler<List<Message>>(AddMessages), _filteredMessages);
+                // the UI thread and waited for: the next job must not refill the list meanwhile.
+                Invoke(new Handler<List<Message>>(AddMessages), _filteredMessages);
             }
             catch (Exception exception)
             {
@@ -370,7 +373,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                     return;
                 }
 
-                // Shown for the whole load. It is hidden at the end only when no exception is
+                // Shown for the whole load. It is hidden at the end, or when an exception is
                 // thrown.
                 TpuShowMessage(GetString("LoadingMessages"));
 
@@ -378,9 +381,11 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                 {
                     lock (_filteredMessages)
                     {
-                        // The cache is refetched only when the domain's message count differs from
-                        // the cached length. With an equal count, only the filter is reapplied.
-                        if (_messageCache == null || Domain.MessageCount != _messageCache.Length)
+                        // The cache is refetched when the domain's message count differs from the
+                        // cached length, or its newest message is not the cached one (a full
+                        // domain drops its oldest). Otherwise only the filter is reapplied.
+                        if (_messageCache == null || Domain.MessageCount != _messageCache.Length
+                            || (_messageCache.Length > 0 && Domain.LastMessage.SequenceNumber != _messageCache[0].SequenceNumber))
                         {
                             _messageCache = default(Message[]);
                             _filteredMessages.Clear();
@@ -436,6 +441,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
             catch (Exception exception)
             {
                 Log.Exception(exception);
+                TpuHideMessage();
             }
         }
         //-------------------------------------------------------------------

@@ -112,6 +112,10 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 		/// </summary>
 		private volatile bool loading = false;
 		/// <summary>
+		/// The message last shown, set and read on the UI thread.
+		/// </summary>
+		private Message _shownMessage;
+		/// <summary>
 		/// Runs on the UI thread. Only the label setup is synchronous; title, description and
 		/// actions arrive later through the thread-pool work item.
 		/// </summary>
@@ -147,9 +151,10 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 
 				// NOTE:
 				//
+				this._shownMessage = message;
 				this.lblTitle.Text = this.GetString( "Loading" );
-				// Placeholder until the background item posts the real text; if a later message is
-				// shown first, an older item's late BeginInvoke can still overwrite it.
+				// Placeholder until the background item posts the real text; an older item's late
+				// BeginInvoke is dropped once a later message is shown.
 				this.tbDescription.Text = this.GetString("Loading");
                 #endregion
 
@@ -158,53 +163,67 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 				// touched on their creating thread.
 				WaitCallback getTitleDelegate = delegate(object o)
 				{
-					/*
-					 * !!! NOTE !!!
-					 * Loading the Description/Solution Field of EventLog messages
-					 * is a slow process.  This is a good candidate for multithreading.
-					 */
-
-					// Message.Title
-					string s = message.Title;
-					// A null title leaves the "Loading" placeholder in place.
-					if (null != s)
+					// Logged here: an exception left on a pool thread would end the whole program.
+					try
 					{
-						// Invoke BeginInvoke - another thread has to do it
+						/*
+						 * !!! NOTE !!!
+						 * Loading the Description/Solution Field of EventLog messages
+						 * is a slow process.  This is a good candidate for multithreading.
+						 */
+
+						// Message.Title
+						string s = message.Title;
+						// A null title leaves the "Loading" placeholder in place.
+						if (null != s)
+						{
+							// Invoke BeginInvoke - another thread has to do it
+							BeginInvoke(new Handler(delegate()
+							{
+								// A later message is shown already; its own work item fills in its text.
+								if (message != _shownMessage)
+									return;
+								lblTitle.Text = s;
+							}));
+						}
+					
+						System.Text.StringBuilder sb
+							= new System.Text.StringBuilder();
+
+						// Message.Description
+						if (null != message.Description)
+						{
+							// The description text uses <br/> for line breaks; the text box needs
+							// CRLF. A blank line separates description from actions.
+							sb.Append(message.Description.Replace("<br/>", "\r\n") );
+							sb.Append("\r\n\r\n");
+						}
+
+						// Message.Actions
+						if ( null != message.Actions )
+							sb.Append(message.Actions.Replace("<br/>", "\r\n"));
+
+					
+						// NOTE: We must use a BeginInvoke here, because a new thread
+						// accessing a control (however not modify it's state) will 
+						// throw an InvalidOperationException.
 						BeginInvoke(new Handler(delegate()
 						{
-							lblTitle.Text = s;
+							if (message != _shownMessage)
+								return;
+
+							// Message.Description
+							tbDescription.Text = sb.ToString();
+
+							// NOTE: Default webpage size does not call OnResize *at all*,
+							// we must force an invalidate, which calls s OnResize
+							tbDescription.Invalidate();
 						}));
 					}
-					
-					System.Text.StringBuilder sb
-						= new System.Text.StringBuilder();
-
-					// Message.Description
-					if (null != message.Description)
+					catch (Exception exc)
 					{
-						// The description text uses <br/> for line breaks; the text box needs
-						// CRLF. A blank line separates description from actions.
-						sb.Append(message.Description.Replace("<br/>", "\r\n") );
-						sb.Append("\r\n\r\n");
+						Log.Exception(exc);
 					}
-
-					// Message.Actions
-					if ( null != message.Actions )
-						sb.Append(message.Actions.Replace("<br/>", "\r\n"));
-
-					
-					// NOTE: We must use a BeginInvoke here, because a new thread
-					// accessing a control (however not modify it's state) will 
-					// throw an InvalidOperationException.
-					BeginInvoke(new Handler(delegate()
-					{
-						// Message.Description
-						tbDescription.Text = sb.ToString();
-
-						// NOTE: Default webpage size does not call OnResize *at all*,
-						// we must force an invalidate, which calls s OnResize
-						tbDescription.Invalidate();
-					}));
 				};
 
 				// trigger thread

@@ -153,6 +153,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                     break;
                 case "Suspend":
                     _suspendPopup = true;
+                    _acknowledged = true;
                     TpuFinishWindow();
                     break;
             }

@@ -43,6 +43,7 @@ namespace DRAVEVIO.Robotics.Paint.Tests
             pendant.Command("AllMsgs");
             Assert.Equal(51, pendant.Rows.Length);
             Assert.Equal("1 of 50", pendant.Title);
+            Assert.Equal(3, Pendant.Ui(() => pendant.Grid.ImageList.Images.Count));
         }
 
         [Fact]

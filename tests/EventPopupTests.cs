@@ -38,8 +38,10 @@ namespace DRAVEVIO.Robotics.Paint.Tests
         {
             Pendant pendant = new Pendant();
             pendant.Log("Hardware;Error;30190;Drive unit fault;d;a");
+            Control popup = pendant.Top;
             pendant.Command("Suspend");
             Assert.IsType<TpuWndEventOverview>(pendant.Top);
+            Assert.Equal("", Pendant.Ui(() => popup.Controls["lblID"].Text));
 
             pendant.Log("Hardware;Error;30191;Drive unit fault again;d;a");
             Assert.IsType<TpuWndEventOverview>(pendant.Top);
