@@ -3,13 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 
-using Thread = System.Threading.Thread;
-using ThreadStart = System.Threading.ThreadStart;
-using Exception = System.Exception;
-using Control = System.Windows.Forms.Control;
-using RichTextBox = System.Windows.Forms.RichTextBox;
-using Button = System.Windows.Forms.Button;
-using Color = System.Drawing.Color;
 using Message = DRAVEVIO.Robotics.Paint.Controller.IRC5.EventLog.Message;
 using ControllerEventLog = DRAVEVIO.Robotics.Paint.Controller.IRC5.EventLog.EventLog;
 
@@ -21,7 +14,6 @@ using DRAVEVIO.Robotics.Paint.Controller.IRC5.EventLog;
 
 namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 {
-    // Part of the class TpuWndEventLog
     public partial class TpuWndEventLog : TpuWindowBaseRobot
     {
         #region Private Members
