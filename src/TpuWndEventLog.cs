@@ -398,11 +398,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                                     // number.
                                     _messageCache = Domain.GetMessages(Domain.LastMessage.SequenceNumber, 50, true);
                                 }
-
-                                if (_messageCache.Length > 0)
-                                {
-                                    string title = _messageCache[0].Title;
-                                }
                             }
                         }
                         else

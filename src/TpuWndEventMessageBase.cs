@@ -140,10 +140,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 
 				// Time: CIP
 				//
-				DateTime dt = message.Time;
 				// Fixed invariant format, independent of the pendant's culture, e.g. 2014-03-07
 				// 16:05:09.
-				this.lblTime.Text = dt.ToString("yyyy-MM-dd HH:mm:ss");
+				this.lblTime.Text = message.Time.ToString("yyyy-MM-dd HH:mm:ss");
 			
 				// Image: CIP
 				//
@@ -264,8 +263,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 		/// <returns>Image</returns>
         private Image GetEventType( EventType et )
 		{
-			Image img;
-
 			try
 			{
                 // Indexes match the insertion order in FillImageList: 0 error, 1 warning icon for
@@ -273,14 +270,11 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                 switch( et )
                 {
 				case EventType.Error:
-                    img = _imageList.Images[0];
-					return img;
+                    return _imageList.Images[0];
 				case EventType.Instruction:
-					img = _imageList.Images[1];
-					return img;
+					return _imageList.Images[1];
 				case EventType.Information:
-					img = _imageList.Images[2];
-					return img;
+					return _imageList.Images[2];
 				// Any other event type, or an image list that failed to load, ends in the throw
 				// below; the caller's catch then logs it and skips the rest of the display.
 				default:
@@ -292,7 +286,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 				Log.Exception(exc);
 			}
 
-			// fall back option -- if img is not initialized
+			// fall back option -- if no image was returned
 			//
 			throw (new System.Exception(this.GetType().ToString() + "::GetEventType(...)"));
 		} //end of GetEventType()
