@@ -66,7 +66,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
         /// without loading anything.
         /// </summary>
         public TpuWndEventLog()
-            : this(default(Domain))
+            : this(null)
         {
         }
         #endregion
@@ -128,7 +128,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                 InitializeComponent();
 
                 _domain = domain;
-                _messageCache = default(Message[]);
+                _messageCache = null;
                 _filteredMessages = new List<Message>();
                 // Starts with all three types shown. Each filter command toggles one bit of this
                 // mask.
@@ -228,7 +228,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                 // kept for its return.
                 if (!_useCache)
                 {
-                    _messageCache = default(Message[]);
+                    _messageCache = null;
 
                     // Same lock as LoadMessages, which may still be running on the job thread.
                     lock (_filteredMessages)
@@ -379,7 +379,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                         if (_messageCache == null || Domain.MessageCount != _messageCache.Length
                             || (_messageCache.Length > 0 && Domain.LastMessage.SequenceNumber != _messageCache[0].SequenceNumber))
                         {
-                            _messageCache = default(Message[]);
+                            _messageCache = null;
                             _filteredMessages.Clear();
 
                             // With no last message the domain is empty. The cache stays null and
@@ -525,9 +525,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
             {
                 // The menu check marks are derived from the Filter mask, one bit per item. The
                 // argument is not read.
-                MenuFilterErrorSelected = ((int)Filter & (int)EventType.Error) == (int)EventType.Error;
-                MenuFilterWarningSelected = ((int)Filter & (int)EventType.Warning) == (int)EventType.Warning;
-                MenuFilterInformationSelected = ((int)Filter & (int)EventType.Information) == (int)EventType.Information;
+                MenuFilterErrorSelected = (Filter & EventType.Error) == EventType.Error;
+                MenuFilterWarningSelected = (Filter & EventType.Warning) == EventType.Warning;
+                MenuFilterInformationSelected = (Filter & EventType.Information) == EventType.Information;
             }
             catch (Exception exception)
             {
@@ -724,7 +724,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                         // Toggled here before the job runs, so LoadMessages reads the new
                         // selection.
                         Menu.GetItem("AllMsgs").Selected = !Menu.GetItem("AllMsgs").Selected;
-                        _messageCache = default(Message[]);
+                        _messageCache = null;
                         _newMessageOccured = false;
                         break;
                     case "Clear":
