@@ -146,7 +146,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 			
 				// Image: CIP
 				//
-				this.pbImage.Image = GetEventType(message.Type);
+				this.pbImage.Image = GetEventTypeImage(message.Type);
 
 				// NOTE:
 				//
@@ -172,9 +172,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 						 */
 
 						// Message.Title
-						string s = message.Title;
+						string title = message.Title;
 						// A null title leaves the "Loading" placeholder in place.
-						if (null != s)
+						if (null != title)
 						{
 							// Invoke BeginInvoke - another thread has to do it
 							BeginInvoke(new Handler(delegate()
@@ -182,7 +182,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 								// A later message is shown already; its own work item fills in its text.
 								if (message != _shownMessage)
 									return;
-								lblTitle.Text = s;
+								lblTitle.Text = title;
 							}));
 						}
 					
@@ -255,13 +255,13 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 
 
 
-		#region GetEventtype()
+		#region GetEventTypeImage()
 		/// <summary>
 		/// Returns the corresponding image of the EventType
 		/// </summary>
 		/// <param name="et">The event type</param>
 		/// <returns>Image</returns>
-        private Image GetEventType( EventType et )
+        private Image GetEventTypeImage( EventType et )
 		{
 			try
 			{
@@ -288,9 +288,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 
 			// fall back option -- if no image was returned
 			//
-			throw (new System.Exception(this.GetType().ToString() + "::GetEventType(...)"));
-		} //end of GetEventType()
-		#endregion GetEventType
+			throw (new System.Exception(this.GetType().ToString() + "::GetEventTypeImage(...)"));
+		} //end of GetEventTypeImage()
+		#endregion GetEventTypeImage
 
 
 		#region FillImageList()
@@ -304,7 +304,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
 			try
 			{
 				// Each Bitmap keeps its file open until disposed. If a file is missing, later
-				// icons are not added and their indexes fail in GetEventType.
+				// icons are not added and their indexes fail in GetEventTypeImage.
 				_imageList = new System.Windows.Forms.ImageList( );
 				_imageList.ImageSize = new Size( 24, 24 );
 
