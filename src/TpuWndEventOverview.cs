@@ -171,13 +171,13 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.EventLog
                     // BeginInvoke, so rows keep the controller's order.
                     ThreadPool.QueueUserWorkItem(delegate(object state)
                     {
-                        IList<Domain> value = Controller.EventLog.Domains;
+                        IList<Domain> domains = Controller.EventLog.Domains;
                         int i = 0;
-                        foreach (Domain domain in value)
+                        foreach (Domain domain in domains)
                         {
                             // Progress runs up to 100 * (n-1) / n. With 4 domains it reports 0,
                             // 25, 50 and 75.
-                            TpuSetProgress(100 * i++ / value.Count);
+                            TpuSetProgress(100 * i++ / domains.Count);
                             BeginInvoke(new Handler<Domain>(NewDomain), domain);
                         }
                         _loading.Set();
